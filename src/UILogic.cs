@@ -16,10 +16,10 @@ public class UILogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits until the browser holds at least one selected path; null and an empty result both
+    /// Tells whether the browser holds at least one selected path; null and an empty result both
     /// count as not done.
     /// </summary>
-    bool SomeLongAsyncTaskOrWhatever() {
+    bool FileChosen() {
         if (FileBrowser.Result == null) {
             return false;
         }
@@ -27,7 +27,7 @@ public class UILogic : MonoBehaviour
     }
 
     IEnumerator FileChooseIEnumerator() {
-        yield return new WaitUntil(SomeLongAsyncTaskOrWhatever);
+        yield return new WaitUntil(FileChosen);
         Debug.Log(FileBrowser.Result[0]);
         FileManager.instance.FileChoose(FileBrowser.Result[0]);
         // Called after reading Result[0], so the chosen path is handed on before Res() runs.
