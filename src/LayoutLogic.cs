@@ -15,7 +15,7 @@ public class LayoutLogic : MonoBehaviour {
     public void SetGame(Game game) {
         Game = game;
         GameTexture.texture = game.icon;
-        Name.text = game.name.ToString();
+        Name.text = game.name;
     }
 
     public void DelGame() {
